@@ -76,12 +76,8 @@ public class TextBox : MonoBehaviour
                     // valid rich text while typing; later letters are inserted before colorEnd.
                     textTyping += "<color=#" + color[codeIndex] + ">" + colorEnd;
                 }
-                i++;
-                // A marker as the last char has no letter after it, so typing ends here.
-                if (i >= txt.Length)
-                {
-                    break;
-                }
+                // The next char is read in the next pass, so it may be a marker too.
+                continue;
             }
 
             if (isColoring)

@@ -26,7 +26,8 @@ public class TitleDemo : MonoBehaviour
         // still black.
         if (isTitle && input.Start(1) && canGo)
         {       
-            // canGo is not cleared here, so holding Start may begin more fades.
+            // canGo is cleared so holding Start begins one fade.
+            canGo = false;
             StartCoroutine(Fade(Color.clear, Color.black, true));
         }
     }

@@ -131,11 +131,11 @@ public class JobTests
         var textBox = box.AddComponent<TextBox>();
         Play(1);
 
-        textBox.Talk("a|b|c}d}efg");
+        textBox.Talk("a|b|}cd}efg");
         Assert.Equal((1f, "a", 1), (group.alpha, text.text, sfx.plays));
         Play(4);
         textBox.Talk("zzz");
-        const string typed = "a<color=#0AFF83FF>b</color>c<color=#FFFF00FF>d</color>e";
+        const string typed = "a<color=#0AFF83FF>b</color><color=#FFFF00FF>cd</color>e";
         Assert.Equal((typed, 5), (text.text, sfx.plays));
         Input.down.Add(KeyCode.T);
         Play(1);
