@@ -39,13 +39,13 @@ public class TitleDemo : MonoBehaviour
     IEnumerator Fade(Color start, Color end, bool endScene = false)
     {
         float elapsedTime = 0.0f;
-        float sp = 0.5f;
+        float fadeTime = 0.5f;
 
-        while (elapsedTime < sp)
+        while (elapsedTime < fadeTime)
         {
             elapsedTime += Time.deltaTime;
 
-            fader.color = Color.Lerp(start, end, elapsedTime / sp);
+            fader.color = Color.Lerp(start, end, elapsedTime / fadeTime);
             yield return null;
         }
 
